@@ -54,9 +54,11 @@ namespace RCSFTP.Tests
 
     internal static class Temp
     {
+        private static readonly string Root = Path.Combine(Path.GetTempPath(), "rcsftp-tests");
+
         public static string Folder()
         {
-            string tmpPath = Path.Combine(Path.GetTempPath(), "rcsftp-" + Guid.NewGuid().ToString("N"));
+            string tmpPath = Path.Combine(Root, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(tmpPath);
             return tmpPath;
         }
@@ -72,9 +74,13 @@ namespace RCSFTP.Tests
             return File.Exists(LogPath) ? File.ReadAllText(LogPath) : "";
         }
 
-        /// <summary>Clears the settings and Log.txt that an earlier test left.</summary>
+        /// <summary>Clears the folders, settings and Log.txt that an earlier test left.</summary>
         public static void Reset()
         {
+            if (Directory.Exists(Root))
+            {
+                Directory.Delete(Root, true);
+            }
             Registry.CurrentUser.DeleteSubKeyTree("Software\\RCSFTP", false);
             File.Delete(LogPath);
             RCSFTP.Tools.Tool.baseFtpPath = "/";
@@ -128,6 +134,10 @@ namespace RCSFTP.Tests
                 ManualResetEvent tmpReady = new ManualResetEvent(false);
                 Thread tmpThread = new Thread(() =>
                 {
+                    // The download worker changes the window's controls from its own thread, and
+                    // under Mono a paint that meets such a change can throw. Mono would offer a
+                    // "Continue" dialog for it; the tests print it and go on.
+                    Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
                     pump = new Control();
                     pump.CreateControl();
                     tmpReady.Set();
@@ -195,6 +205,12 @@ namespace RCSFTP.Tests
         public void Start(string handler)
         {
             pump.BeginInvoke(new Action(() => this.Method(handler).Invoke(this.Form, new object[] { null, EventArgs.Empty })));
+        }
+
+        /// <summary>SetButtonEnabled: 1 to 4.</summary>
+        public void SetState(int state)
+        {
+            this.Ui(() => this.Method("SetButtonEnabled").Invoke(this.Form, new object[] { state }));
         }
 
         private MethodInfo Method(string name)

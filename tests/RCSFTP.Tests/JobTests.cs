@@ -178,28 +178,33 @@ namespace RCSFTP.Tests
         }
 
         [Fact]
-        public void Close_EndsTheRunDisconnectsAndSavesTheSettings()
+        public void Close_EndsTheRunDisconnectsAndSavesTheSettingsForTheNextStart()
         {
             string tmpSave = Temp.Folder();
             using (FtpServer tmpServer = new FtpServer(50000))
-            using (MainForm tmpMain = new MainForm())
             {
-                tmpServer.Put("big.wav", 5000000);
-                tmpMain.Download(tmpServer, tmpSave, "/");
-                tmpMain.SetText("textBoxTime", "7");
-                tmpMain.Ui(() => tmpMain.Get<CheckBox>("chkAutoDownFile").Checked = true);
-                Wait.For(() => tmpMain.Ui(() => tmpMain.Get<ProgressBar>("progressBar_DownFile").Value) > 0);
-                System.Threading.Thread tmpWorker = tmpMain.Get<System.Threading.Thread>("autoConnectionThread");
-                Jscape.Ftp.Ftp tmpFtp = tmpMain.Get<Jscape.Ftp.Ftp>("objFtp");
+                tmpServer.Put("music/big.wav", 5000000);
+                using (MainForm tmpMain = new MainForm())
+                {
+                    tmpMain.Download(tmpServer, tmpSave, "/music");
+                    tmpMain.SetText("textBoxTime", "7");
+                    tmpMain.Ui(() => tmpMain.Get<CheckBox>("chkAutoDownFile").Checked = true);
+                    Wait.For(() => tmpMain.Ui(() => tmpMain.Get<ProgressBar>("progressBar_DownFile").Value) > 0);
+                    System.Threading.Thread tmpWorker = tmpMain.Get<System.Threading.Thread>("autoConnectionThread");
+                    Jscape.Ftp.Ftp tmpFtp = tmpMain.Get<Jscape.Ftp.Ftp>("objFtp");
 
-                tmpMain.Start("lblClose_Click");
-                Wait.For(() => tmpMain.Form.IsDisposed);
-                Assert.False(tmpWorker.IsAlive);
-                Assert.False(tmpFtp.Connected);
-                Assert.Equal(tmpSave, RCSFTP.Tools.Common.GetSampleSetting("SavePath", ""));
-                Assert.Equal("/", RCSFTP.Tools.Common.GetSampleSetting("RemotePath", ""));
-                Assert.Equal("7", RCSFTP.Tools.Common.GetSampleSetting("Time", ""));
-                Assert.Equal("True", RCSFTP.Tools.Common.GetSampleSetting("AutoDown", ""));
+                    tmpMain.Start("lblClose_Click");
+                    Wait.For(() => tmpMain.Form.IsDisposed);
+                    Assert.False(tmpWorker.IsAlive);
+                    Assert.False(tmpFtp.Connected);
+                }
+                using (MainForm tmpNext = new MainForm())
+                {
+                    Assert.Equal(tmpSave, tmpNext.Text("textAutoSavePath"));
+                    Assert.Equal("/music", tmpNext.Text("textBoxRemotePath"));
+                    Assert.Equal("7", tmpNext.Text("textBoxTime"));
+                    Assert.True(tmpNext.Ui(() => tmpNext.Get<CheckBox>("chkAutoDownFile").Checked));
+                }
             }
         }
     }
