@@ -69,9 +69,15 @@ namespace RCSFTP.Tests
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log.txt"); }
         }
 
-        public static string Log()
+        public static string[] Log()
         {
-            return File.Exists(LogPath) ? File.ReadAllText(LogPath) : "";
+            return File.Exists(LogPath) ? File.ReadAllLines(LogPath) : new string[0];
+        }
+
+        /// <summary>The names of the files in a folder, in ordinal order.</summary>
+        public static string[] Files(string folder)
+        {
+            return Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
         }
 
         /// <summary>Clears the folders, settings and Log.txt that an earlier test left.</summary>

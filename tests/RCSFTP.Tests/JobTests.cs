@@ -113,9 +113,9 @@ namespace RCSFTP.Tests
                 Assert.Equal("2 个文件", tmpMain.Text("lblDownFiles"));
                 tmpMain.WaitForWorker();
 
-                Assert.Equal(new[] { "a.wav", "b.wav" }, Directory.GetFiles(tmpSave).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(new[] { "a.wav", "b.wav" }, Temp.Files(tmpSave));
                 Assert.Equal(60000, new FileInfo(Path.Combine(tmpSave, "a.wav")).Length);
-                string[] tmpLog = Temp.Log().Split('\n');
+                string[] tmpLog = Temp.Log();
                 Assert.Contains(tmpLog, l => l.StartsWith("a.wav") && l.Contains("下载完成 共下载：60,000字节"));
                 Assert.Contains(tmpLog, l => l.StartsWith("b.wav") && l.Contains("下载完成"));
                 Assert.False(tmpMain.Get<Jscape.Ftp.Ftp>("objFtp").Connected);

@@ -16,11 +16,6 @@ namespace RCSFTP.Tests
             Temp.Reset();
         }
 
-        private static string[] Saved(string folder)
-        {
-            return Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-        }
-
         [Fact]
         public void Index_ReplacesTheListingAndSkipsShortRecordsAndDelFiles()
         {
@@ -38,7 +33,7 @@ namespace RCSFTP.Tests
                 tmpMain.Download(tmpServer, tmpSave, "/music");
                 tmpMain.WaitForWorker();
                 // The index itself is deleted once read.
-                Assert.Equal(new[] { "a.wav", "b.wav" }, Saved(tmpSave));
+                Assert.Equal(new[] { "a.wav", "b.wav" }, Temp.Files(tmpSave));
             }
         }
 
@@ -64,7 +59,7 @@ namespace RCSFTP.Tests
                 RCSFTP.Tools.Common.SaveSampleSetting("LastReadDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 tmpMain.Call("btnBeginDownFile_Click");
                 tmpMain.WaitForWorker();
-                Assert.Equal(new[] { Index, "a.wav", "listed-only.wav" }, Saved(tmpSave));
+                Assert.Equal(new[] { Index, "a.wav", "listed-only.wav" }, Temp.Files(tmpSave));
             }
         }
 
@@ -88,7 +83,7 @@ namespace RCSFTP.Tests
                 Assert.Equal("keep", File.ReadAllText(Path.Combine(tmpSave, "same.wav")));
                 Assert.Equal(4, new FileInfo(Path.Combine(tmpSave, "resized.wav")).Length);
                 Assert.False(File.Exists(Path.Combine(tmpSave, "..", "x.wav")));
-                Assert.Contains(Temp.Log().Split('\n'), l => l.StartsWith("../x.wav   "));
+                Assert.Contains(Temp.Log(), l => l.StartsWith("../x.wav   "));
             }
         }
 
@@ -110,8 +105,8 @@ namespace RCSFTP.Tests
                 Assert.Equal(1, tmpMain.Ui(() => tmpMain.Get<ProgressBar>("processBarFiles").Value));
                 tmpMain.WaitForWorker();
 
-                Assert.Equal(new[] { "slow.wav" }, Saved(tmpSave));
-                Assert.Contains(Temp.Log().Split('\n'), l => l.StartsWith("gone.wav") && l.Contains("已取消"));
+                Assert.Equal(new[] { "slow.wav" }, Temp.Files(tmpSave));
+                Assert.Contains(Temp.Log(), l => l.StartsWith("gone.wav") && l.Contains("已取消"));
             }
         }
 
