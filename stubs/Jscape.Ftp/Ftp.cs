@@ -78,10 +78,7 @@ namespace Jscape.Ftp
         /// </summary>
         public void Connect()
         {
-            if (this.client != null)
-            {
-                this.client.Dispose();
-            }
+            this.Dispose();
             this.client = new FtpClient(this.HostName, this.User, this.Password, this.Port);
             this.client.Config.ConnectTimeout = this.Timeout;
             this.client.Config.ReadTimeout = this.Timeout;
