@@ -1712,7 +1712,11 @@ namespace RCSFTP
                     // Any earlier worker is aborted and joined before a new one starts, so two
                     // workers never share objFtp.
                     autoConnectionThread.Abort();
-                    autoConnectionThread.Join();
+                    // Messages are handled while waiting, so the worker's calls to the UI thread can end.
+                    while (!autoConnectionThread.Join(100))
+                    {
+                        Application.DoEvents();
+                    }
                 }
                 autoConnectionThread = new Thread(new ThreadStart(this.autoDownFiles));
                 if (autoConnectionThread != null)
@@ -1731,10 +1735,10 @@ namespace RCSFTP
         /// </summary>
         private void btnEndDownFile_Click(object sender, System.EventArgs e)
         {
-            //crossThread 
+            // CloseFtpConnection runs on the UI thread, so a failure in it reaches the catch below.
             try
             {
-               (new System.Windows.Forms.MethodInvoker(this.CloseFtpConnection)).BeginInvoke(null   ,   null); 
+                this.CloseFtpConnection();
             }
             catch
             {
@@ -1751,11 +1755,20 @@ namespace RCSFTP
             if (autoConnectionThread != null)
             {
                 autoConnectionThread.Abort();
-                autoConnectionThread.Join();
             }
             if (objFtp.Connected)
             {
                 objFtp.Disconnect();
+            }
+            if (autoConnectionThread != null)
+            {
+                // The connection is dropped before Join, so the worker is not left waiting on a
+                // transfer.
+                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
+                while (!autoConnectionThread.Join(100))
+                {
+                    Application.DoEvents();
+                }
             }
             if (objFtp == null)
             {
@@ -1801,7 +1814,6 @@ namespace RCSFTP
             if (autoConnectionThread != null)
             {
                 autoConnectionThread.Abort();
-                autoConnectionThread.Join();
             }
             try
             {
@@ -1814,6 +1826,16 @@ namespace RCSFTP
             {
                 this.OnWriteLogToText(ex.Message + "   " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
+            if (autoConnectionThread != null)
+            {
+                // The connection is dropped before Join, so the window does not wait on a
+                // transfer.
+                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
+                while (!autoConnectionThread.Join(100))
+                {
+                    Application.DoEvents();
+                }
+            }
             this.Close();
         }
         #endregion
@@ -1825,7 +1847,7 @@ namespace RCSFTP
         /// </summary>
         private void autoDownFiles()
         {
-            // lock(this) is shared with GetDownFile, DisplayStatus and the log writer. Monitor is
+            // lock(this) is shared with GetDownFile and the log writer. Monitor is
             // reentrant, so the nested locks on this same thread do not block.
             lock (this)
             {
@@ -1867,7 +1889,7 @@ namespace RCSFTP
                         tmpDownFile = this.GetDownFilesFromRemote(tmpLocal, tmpRemote);
 
                         //显示下载文件到文件列表框
-                        this.DisplayDownToListBox();
+                        this.Invoke(new MethodInvoker(this.DisplayDownToListBox));
 
                         //保存文件散列表对象到类变量中
                         this.localTable = tmpLocal;
@@ -1882,11 +1904,11 @@ namespace RCSFTP
                         objFtp.Disconnect();
 
                         //还原界面可用状态
-                        this.SetButtonEnabled(4);
+                        this.Invoke(new Action<int>(this.SetButtonEnabled), 4);
                     }
                     catch (System.Exception ex)
                     {					
-                        this.SetButtonEnabled(4);
+                        this.Invoke(new Action<int>(this.SetButtonEnabled), 4);
                         objFtp.Disconnect();
                         this.OnWriteLogToText(ex.Message + "   " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         this.DisplayStatus(ex.Message);
@@ -1950,8 +1972,8 @@ namespace RCSFTP
                 tmpFileInfo = (FileInfo)tmpListing.Current;
                 if (tmpFileInfo != null)
                 {
-                    // Keys are stored lower-cased. The containment check uses the original case.
-                    if (!tmpTable.ContainsKey(Path.GetFileName(tmpFileInfo.FullName)))
+                    // Keys are stored lower-cased, and the containment check uses the same key.
+                    if (!tmpTable.ContainsKey(Path.GetFileName(tmpFileInfo.FullName.ToLower())))
                     {
                         tmpTable.Add(Path.GetFileName(tmpFileInfo.FullName.ToLower()), tmpFileInfo);
                     }
@@ -1991,7 +2013,7 @@ namespace RCSFTP
                     {
                         // Files ending in ".del" are excluded both here and in the index-file
                         // path. Keys are lower-cased.
-                        if (!tmpDirHashTable.ContainsKey(tmpFtpFile.Filename) && !tmpFtpFile.Filename.ToLower().EndsWith(".del"))
+                        if (!tmpDirHashTable.ContainsKey(tmpFtpFile.Filename.ToLower()) && !tmpFtpFile.Filename.ToLower().EndsWith(".del"))
                         {
                             tmpDirHashTable.Add(tmpFtpFile.Filename.ToLower(), tmpFtpFile);
                         }
@@ -2024,9 +2046,9 @@ namespace RCSFTP
                         System.IO.File.Delete(tmpPath);
                     }
                     //下载ftp目录文件
-                    ClearMessage();
+                    this.Invoke(new MethodInvoker(this.ClearMessage));
                     objFtp.Download("RCSFtp.Ftp");
-                    ClearMessage();
+                    this.Invoke(new MethodInvoker(this.ClearMessage));
                 }
                 catch (System.Exception)
                 {
@@ -2095,9 +2117,9 @@ namespace RCSFTP
                         tmpFtpFile = this.CreateFtpFile(tmpDirString);
                         if (tmpFtpFile != null)
                         {
-                            if (!tmpDirHashTable.ContainsKey(tmpFtpFile.Filename) && !tmpFtpFile.Filename.ToLower().EndsWith(".del"))
+                            if (!tmpDirHashTable.ContainsKey(tmpFtpFile.Filename.ToLower()) && !tmpFtpFile.Filename.ToLower().EndsWith(".del"))
                             {
-                                tmpDirHashTable.Add(tmpFtpFile.Filename, tmpFtpFile);
+                                tmpDirHashTable.Add(tmpFtpFile.Filename.ToLower(), tmpFtpFile);
                             }
                         }
                     }
@@ -2135,8 +2157,9 @@ namespace RCSFTP
             string[] tmpFtpFileArray = tmpFileArray.Split(new char[] { ';' });
             if (tmpFtpFileArray.Length > 0)
             {
-                // Names are lower-cased so the keys match the lower-case local and download keys.
-                tmpFtpFile = new FtpFile(tmpFtpFileArray[0].ToLower());
+                // The name keeps its case for the download. The caller lower-cases the key, so it
+                // matches the lower-case local and download keys.
+                tmpFtpFile = new FtpFile(tmpFtpFileArray[0]);
             }
             else
             {
@@ -2188,7 +2211,7 @@ namespace RCSFTP
             tmpenumerator = remoteHash.GetEnumerator();
             // Clearing the list and downSort here keeps the row indexes in step with this
             // comparison only.
-            lstDownFiles.Items.Clear();
+            this.Invoke(new MethodInvoker(lstDownFiles.Items.Clear));
             downSort.Clear();
             while (tmpenumerator.MoveNext())
             {
@@ -2231,10 +2254,13 @@ namespace RCSFTP
                     }
                 }
             }
-            this.lblDownFiles.Text = tmpDownFilesHashTable.Count.ToString() + " 个文件";
-            // The file progress bar maximum equals the queue size. GetDownFile steps it once per
-            // file, whether the download succeeds or fails.
-            this.processBarFiles.Maximum = tmpDownFilesHashTable.Count;
+            this.Invoke(new MethodInvoker(delegate
+            {
+                this.lblDownFiles.Text = tmpDownFilesHashTable.Count.ToString() + " 个文件";
+                // The file progress bar maximum equals the queue size. GetDownFile steps it once
+                // per file, whether the download succeeds or fails.
+                this.processBarFiles.Maximum = tmpDownFilesHashTable.Count;
+            }));
             return tmpDownFilesHashTable;
         }
         /// <summary>
@@ -2293,7 +2319,7 @@ namespace RCSFTP
                 // The decrement happens before the download, so the label never shows the file in
                 // progress as remaining.
                 iCount -= 1;
-                this.lblDownFileQty.Text = iCount.ToString() + " 个文件";
+                this.Invoke(new MethodInvoker(delegate { this.lblDownFileQty.Text = iCount.ToString() + " 个文件"; }));
                 this.GetDownFile(objFtpFile);
             }
         }
@@ -2304,15 +2330,18 @@ namespace RCSFTP
         {
             lock (this)
             {
-                //显示文件总字节数
-                this.lblTotalBytes.Text = objFtpFile.Size.ToString("#,###");
-                //显示下载文件文件名
-                this.lblDownFile.Text=objFtpFile.Filename;
-                //设置文件下载进度条最大值
-                this.progressBar_DownFile.Maximum=(int) objFtpFile.Size;
-                string tmpPath = this.textAutoSavePath.Text.Trim() + "\\";
-                this.progressBar_DownFile.Step=10;
-                this.lblDownRate.Text="0";
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    //显示文件总字节数
+                    this.lblTotalBytes.Text = objFtpFile.Size.ToString("#,###");
+                    //显示下载文件文件名
+                    this.lblDownFile.Text=objFtpFile.Filename;
+                    //设置文件下载进度条最大值
+                    this.progressBar_DownFile.Maximum=(int) Math.Min(objFtpFile.Size, int.MaxValue);
+                    string tmpPath = this.textAutoSavePath.Text.Trim() + "\\";
+                    this.progressBar_DownFile.Step=10;
+                    this.lblDownRate.Text="0";
+                }));
 
                 // Rows in lstDownFiles are offset by one because DisplayDownToListBox writes a
                 // header row at index 0. The downSort key uses the same trimmed, lower-case form
@@ -2320,33 +2349,42 @@ namespace RCSFTP
                 int i = downSort.IndexOfKey(objFtpFile.Filename.Trim().ToLower());
                 try
                 {
-                    // The row index must stay i + 1 to skip the header row.
-                    this.lstDownFiles.Items[i + 1] =GetDownFileString(objFtpFile) + "下载中....";
-                    this.lstDownFiles.SelectedIndex = i + 1;
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        // The row index must stay i + 1 to skip the header row.
+                        this.lstDownFiles.Items[i + 1] =GetDownFileString(objFtpFile) + "下载中....";
+                        this.lstDownFiles.SelectedIndex = i + 1;
+                    }));
                     this.DisplayStatus("文件下载中....");
                     //开始下载文件
                     objFtp.Download(objFtpFile.Filename, objFtpFile.Filename);
                     this.DisplayStatus("文件下载完成.....");
                     // Both success and failure advance the file bar, so it always reaches the
-                    // count set at 2181.
-                    this.processBarFiles.Value = this.processBarFiles.Value+1;
+                    // count set in GetDownFilesFromRemote.
+                    this.Invoke(new MethodInvoker(delegate { this.processBarFiles.Value = this.processBarFiles.Value+1; }));
                 }
                 catch (System.Exception ex)
                 {
                     DisplayStatus(ex.Message);
-                    this.processBarFiles.Value = this.processBarFiles.Value+1;
-                    this.DisplayStatus("文件取消下载.....");
-                    lstDownFiles.Items[i + 1] = GetDownFileString(objFtpFile) + "已取消";
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        this.processBarFiles.Value = this.processBarFiles.Value+1;
+                        this.DisplayStatus("文件取消下载.....");
+                        lstDownFiles.Items[i + 1] = GetDownFileString(objFtpFile) + "已取消";
+                    }));
                     OnWriteLogToText(GetDownFileString(objFtpFile) + "已取消" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
-                // The per-file display is reset after each file, so the next file starts from
-                // zero.
-                this.progressBar_DownFile.Value=0;
-                this.progressBar_DownFile.Maximum=0;
-                this.lblDownFile.Text="";
-                this.lblTotalBytes.Text="";
-                this.lblDownRate.Text="0";
-                this.lblRemoteBytes.Text="";
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    // The per-file display is reset after each file, so the next file starts from
+                    // zero.
+                    this.progressBar_DownFile.Value=0;
+                    this.progressBar_DownFile.Maximum=0;
+                    this.lblDownFile.Text="";
+                    this.lblTotalBytes.Text="";
+                    this.lblDownRate.Text="0";
+                    this.lblRemoteBytes.Text="";
+                }));
             }
 
         }
@@ -2355,9 +2393,9 @@ namespace RCSFTP
         /// </summary>
         private void FileCheck(System.Collections.Hashtable downHash)
         {
-            // localTable is replaced with a new empty table before use. The lookup at 2297
-            // therefore finds no FileInfo and nothing is deleted.
-            localTable = new Hashtable();
+            // localTable is refilled from the save folder, so a file whose length differs from the
+            // remote size, such as one cut off by Stop, is deleted.
+            localTable = downHash == null ? null : this.GetLocalFiles();
             System.Collections.Hashtable tmpLocal = this.localTable;
             System.Collections.IDictionaryEnumerator tmpCollection = null;
             if (downHash == null || tmpLocal == null)
@@ -2383,9 +2421,9 @@ namespace RCSFTP
                 }
                 else
                 {
-                    if (tmpLocal.ContainsKey(objFtpFile.Filename))
+                    if (tmpLocal.ContainsKey(objFtpFile.Filename.ToLower()))
                     {
-                        tmpFileInfo = (FileInfo)tmpLocal[objFtpFile.Filename];
+                        tmpFileInfo = (FileInfo)tmpLocal[objFtpFile.Filename.ToLower()];
                         if (tmpFileInfo != null)
                         {
                             if (tmpFileInfo.Length != objFtpFile.Size)
@@ -2429,11 +2467,12 @@ namespace RCSFTP
             {
                 if (i >= 0)
                 {
-                    this.lstDownFiles.Items[i + 1] = GetDownFileString((FtpFile)downSort.GetByIndex(i)) + "下载完成 共下载："+ e.Size.ToString("#,###") + "字节 总共用时："+iTime.ToString("#,##0.00")+ " 平均速度："+(((double)tmpCompleteRate)).ToString("#,###.00")+"KB/S ";
+                    this.Invoke(new MethodInvoker(delegate { this.lstDownFiles.Items[i + 1] = GetDownFileString((FtpFile)downSort.GetByIndex(i)) + "下载完成 共下载："+ e.Size.ToString("#,###") + "字节 总共用时："+iTime.ToString("#,##0.00")+ " 平均速度："+(((double)tmpCompleteRate)).ToString("#,###.00")+"KB/S "; }));
                 }
             }
-            // When i is -1, i + 1 is 0, so the header row is what gets logged.
-            this.OnWriteLogToText(this.lstDownFiles.Items[i+1].ToString() + "   " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            // When i is -1, i + 1 is 0, so the header row is what gets logged, when the list has one.
+            if (i + 1 < this.lstDownFiles.Items.Count)
+                this.OnWriteLogToText(this.lstDownFiles.Items[i+1].ToString() + "   " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }
         #endregion
         #region 文件进度事件
@@ -2444,13 +2483,19 @@ namespace RCSFTP
         /// <param name="e"></param>
         private void objFtp_FtpProgressEvent(object sender, Jscape.Ftp.FtpProgressEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Jscape.Ftp.FtpProgressEventHandler(this.objFtp_FtpProgressEvent), new object[] { sender, e });
+                return;
+            }
             if (e.FileName.Trim().ToLower() != "rcsftp.ftp")
             {
                 TimeSpan span = DateTime.Now.Subtract(perviousDate);
                 perviousDate = DateTime.Now;
-                double msElapsedNow = (double)span.Minutes * 1000 + span.Milliseconds;			
+                double msElapsedNow = span.TotalMilliseconds;			
                 this.lblRemoteBytes.Text=e.Bytes.ToString("#,###").Trim();
-                int tempSize=(int)e.TotalBytes-(int)e.Bytes;
+                // The bar still shows the bytes of the previous event, so this is what arrived since.
+                long tempSize=e.Bytes-this.progressBar_DownFile.Value;
 
                 if (msElapsedNow != 0)
                 {					
@@ -2460,12 +2505,13 @@ namespace RCSFTP
                 {
                     msElapsedNow=tempSize/1000;
                 }
-                double bytesPerMillisecond = (double)(msElapsedNow/1000);
+                // Bytes per millisecond are shown as KB/S, as in the download event.
+                double bytesPerMillisecond = (double)(msElapsedNow);
 
                 this.lblDownRate.Text=bytesPerMillisecond.ToString("##0.00") + "KB/S" ;
 
 
-                this.progressBar_DownFile.Value=(int)e.Bytes;
+                this.progressBar_DownFile.Value=(int)Math.Min(e.Bytes, int.MaxValue);
             }
             
         }
@@ -2632,7 +2678,11 @@ namespace RCSFTP
                 {
                     objFtp.Disconnect();
                 }
-                autoConnectionThread.Join();
+                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
+                while (!autoConnectionThread.Join(100))
+                {
+                    Application.DoEvents();
+                }
             }
             // FileCheck runs before the settings are saved, and both run before base.OnClosed.
             this.FileCheck(this.downTable);
@@ -2791,10 +2841,14 @@ namespace RCSFTP
         /// <param name="tmpMessage">状态内容</param>
         private void DisplayStatus(string tmpMessage)
         {
-            lock (this)
+            // The worker hands the status to the UI thread. A lock here would deadlock with the
+            // worker, which holds lock(this) while it waits for the UI thread.
+            if (this.InvokeRequired)
             {
-                this.lblFTPStatus.Text = tmpMessage;
+                this.Invoke(new Action<string>(this.DisplayStatus), new object[] { tmpMessage });
+                return;
             }
+            this.lblFTPStatus.Text = tmpMessage;
         }
 
 

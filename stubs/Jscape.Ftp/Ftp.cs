@@ -126,7 +126,7 @@ namespace Jscape.Ftp
         /// </summary>
         public IEnumerator LocalDirListing()
         {
-            return new DirectoryInfo(this.LocalDir).GetFiles().GetEnumerator();
+            return new DirectoryInfo(Path.Combine(Environment.CurrentDirectory, this.LocalDir)).GetFiles().GetEnumerator();
         }
 
         /// <summary>

@@ -140,10 +140,9 @@ namespace RCSFTP.Tests
                 ManualResetEvent tmpReady = new ManualResetEvent(false);
                 Thread tmpThread = new Thread(() =>
                 {
-                    // The download worker changes the window's controls from its own thread, and
-                    // under Mono a paint that meets such a change can throw. Mono would offer a
-                    // "Continue" dialog for it; the tests print it and go on.
-                    Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
+                    // A control changed from another thread than the UI thread throws, as it would
+                    // under a debugger, so a download that does so fails its test.
+                    Control.CheckForIllegalCrossThreadCalls = true;
                     pump = new Control();
                     pump.CreateControl();
                     tmpReady.Set();

@@ -24,7 +24,7 @@ namespace RCSFTP.Tests
             using (MainForm tmpMain = new MainForm())
             {
                 tmpServer.Put("music/a.wav", 10);
-                tmpServer.Put("music/b.wav", 20);
+                tmpServer.Put("music/B.WAV", 20);
                 tmpServer.Put("music/c.wav", 30);
                 tmpServer.Put("music/x.del", 5);
                 tmpServer.Put("music/listed-only.wav", 40);
@@ -32,8 +32,8 @@ namespace RCSFTP.Tests
                     "a.wav;10;2020-01-01;10:00?\r\nB.WAV;20;2020-01-01;10:01?c.wav;30;2020-01-01?x.del;5;2020-01-01;10:02?");
                 tmpMain.Download(tmpServer, tmpSave, "/music");
                 tmpMain.WaitForWorker();
-                // The index itself is deleted once read.
-                Assert.Equal(new[] { "a.wav", "b.wav" }, Temp.Files(tmpSave));
+                // The index itself is deleted once read; a name keeps its case.
+                Assert.Equal(new[] { "B.WAV", "a.wav" }, Temp.Files(tmpSave));
             }
         }
 
