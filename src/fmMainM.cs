@@ -2228,12 +2228,12 @@ namespace RCSFTP
                     continue ;
                 }
                 // autoDownFiles always passes an empty local table, so this branch decides by
-                // checking the disk. A file is queued when it is absent or its length differs from
-                // the remote size. For example, remote 5000 bytes against local 4096 bytes is
+                // checking the disk under the file's own name. A file is queued when it is absent
+                // or its length differs from the remote size. For example, remote 5000 bytes against local 4096 bytes is
                 // downloaded again.
                 if (localHash == null || localHash.Count <= 0)
                 {
-                    FilePath = tmpPath + ((string)tmpenumerator.Key).ToString();
+                    FilePath = tmpPath + objFtpFile.Filename;
                     FileInfo tmpfileInfo = new FileInfo(FilePath);
                     if (!System.IO.File.Exists(FilePath) || objFtpFile.Size != tmpfileInfo.Length)
                     {						
