@@ -1712,11 +1712,7 @@ namespace RCSFTP
                     // Any earlier worker is aborted and joined before a new one starts, so two
                     // workers never share objFtp.
                     autoConnectionThread.Abort();
-                    // Messages are handled while waiting, so the worker's calls to the UI thread can end.
-                    while (!autoConnectionThread.Join(100))
-                    {
-                        Application.DoEvents();
-                    }
+                    this.JoinDownThread();
                 }
                 autoConnectionThread = new Thread(new ThreadStart(this.autoDownFiles));
                 if (autoConnectionThread != null)
@@ -1764,11 +1760,7 @@ namespace RCSFTP
             {
                 // The connection is dropped before Join, so the worker is not left waiting on a
                 // transfer.
-                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
-                while (!autoConnectionThread.Join(100))
-                {
-                    Application.DoEvents();
-                }
+                this.JoinDownThread();
             }
             if (objFtp == null)
             {
@@ -1781,6 +1773,16 @@ namespace RCSFTP
             this.FileCheck(downTable);
             this.ClearMessage();
             this.SetButtonEnabled(4);
+        }
+        /// <summary>
+        /// 等待下载线程结束；等待时处理界面消息，使下载线程对界面的调用能够完成
+        /// </summary>
+        private void JoinDownThread()
+        {
+            while (!autoConnectionThread.Join(100))
+            {
+                Application.DoEvents();
+            }
         }
         /// <summary>
         /// 断开连接
@@ -1830,11 +1832,7 @@ namespace RCSFTP
             {
                 // The connection is dropped before Join, so the window does not wait on a
                 // transfer.
-                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
-                while (!autoConnectionThread.Join(100))
-                {
-                    Application.DoEvents();
-                }
+                this.JoinDownThread();
             }
             this.Close();
         }
@@ -2678,11 +2676,7 @@ namespace RCSFTP
                 {
                     objFtp.Disconnect();
                 }
-                // Messages are handled while waiting, so the worker's calls to the UI thread can end.
-                while (!autoConnectionThread.Join(100))
-                {
-                    Application.DoEvents();
-                }
+                this.JoinDownThread();
             }
             // FileCheck runs before the settings are saved, and both run before base.OnClosed.
             this.FileCheck(this.downTable);
