@@ -2037,7 +2037,8 @@ namespace RCSFTP
                 {
                     
                     // Any old copy is removed first, so the Exists check afterwards reflects only
-                    // this download. This relies on LocalDir being set to the save path at 1825.
+                    // this download. This relies on LocalDir being set to the save path in
+                    // autoDownFiles.
                     string tmpPath=this.textAutoSavePath.Text+"\\"+"RCSFtp.Ftp";
                     if (System.IO.File.Exists(tmpPath))
                     {
@@ -2343,7 +2344,7 @@ namespace RCSFTP
 
                 // Rows in lstDownFiles are offset by one because DisplayDownToListBox writes a
                 // header row at index 0. The downSort key uses the same trimmed, lower-case form
-                // as at 2168.
+                // as in GetDownFilesFromRemote.
                 int i = downSort.IndexOfKey(objFtpFile.Filename.Trim().ToLower());
                 try
                 {
