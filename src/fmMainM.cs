@@ -2246,7 +2246,7 @@ namespace RCSFTP
                 {
                     // This branch is used only when a non-empty local table is passed, and then it
                     // matches by key alone, without a size check.
-                    if (!localHash.ContainsKey((string)tmpenumerator.Key))
+                    if (!localHash.ContainsKey(tmpenumerator.Key))
                     {
                         tmpDownFilesHashTable.Add(tmpenumerator.Key, tmpenumerator.Value);
                         downSort.Add(tmpenumerator.Key.ToString().Trim().ToLower(), tmpenumerator.Value);
@@ -2337,7 +2337,6 @@ namespace RCSFTP
                     this.lblDownFile.Text=objFtpFile.Filename;
                     //设置文件下载进度条最大值
                     this.progressBar_DownFile.Maximum=(int) Math.Min(objFtpFile.Size, int.MaxValue);
-                    string tmpPath = this.textAutoSavePath.Text.Trim() + "\\";
                     this.progressBar_DownFile.Step=10;
                     this.lblDownRate.Text="0";
                 }));
@@ -2466,7 +2465,7 @@ namespace RCSFTP
             {
                 if (i >= 0)
                 {
-                    this.Invoke(new MethodInvoker(delegate { this.lstDownFiles.Items[i + 1] = GetDownFileString((FtpFile)downSort.GetByIndex(i)) + "下载完成 共下载："+ e.Size.ToString("#,###") + "字节 总共用时："+iTime.ToString("#,##0.00")+ " 平均速度："+(((double)tmpCompleteRate)).ToString("#,###.00")+"KB/S "; }));
+                    this.Invoke(new MethodInvoker(delegate { this.lstDownFiles.Items[i + 1] = GetDownFileString((FtpFile)downSort.GetByIndex(i)) + "下载完成 共下载："+ e.Size.ToString("#,###") + "字节 总共用时："+iTime.ToString("#,##0.00")+ " 平均速度："+tmpCompleteRate.ToString("#,###.00")+"KB/S "; }));
                 }
             }
             // When i is -1, i + 1 is 0, so the header row is what gets logged, when the list has one.
@@ -2498,16 +2497,14 @@ namespace RCSFTP
 
                 if (msElapsedNow != 0)
                 {					
-                    msElapsedNow=(double)(tempSize)/msElapsedNow;
+                    msElapsedNow=tempSize/msElapsedNow;
                 }
                 else
                 {
                     msElapsedNow=tempSize/1000;
                 }
                 // Bytes per millisecond are shown as KB/S, as in the download event.
-                double bytesPerMillisecond = (double)(msElapsedNow);
-
-                this.lblDownRate.Text=bytesPerMillisecond.ToString("##0.00") + "KB/S" ;
+                this.lblDownRate.Text=msElapsedNow.ToString("##0.00") + "KB/S" ;
 
 
                 this.progressBar_DownFile.Value=(int)Math.Min(e.Bytes, int.MaxValue);
