@@ -37,7 +37,7 @@ namespace RCSFTP
         /// <summary>
         /// 以前的刷新日期
         /// </summary>
-        private DateTime perviousDate = DateTime.Now;
+        private DateTime previousDate = DateTime.Now;
 
         #endregion
 
@@ -1372,7 +1372,7 @@ namespace RCSFTP
             this.btnPathSetting.Size = new System.Drawing.Size(81, 24);
             this.btnPathSetting.TabIndex = 0;
             this.btnPathSetting.Text = "设置路径";
-            this.btnPathSetting.Click += new System.EventHandler(this.button1_Click);
+            this.btnPathSetting.Click += new System.EventHandler(this.btnPathSetting_Click);
             // 
             // textAutoSavePath
             // 
@@ -2488,8 +2488,8 @@ namespace RCSFTP
             }
             if (e.FileName.Trim().ToLower() != "rcsftp.ftp")
             {
-                TimeSpan span = DateTime.Now.Subtract(perviousDate);
-                perviousDate = DateTime.Now;
+                TimeSpan span = DateTime.Now.Subtract(previousDate);
+                previousDate = DateTime.Now;
                 double msElapsedNow = span.TotalMilliseconds;			
                 this.lblRemoteBytes.Text=e.Bytes.ToString("#,###").Trim();
                 // The bar still shows the bytes of the previous event, so this is what arrived since.
@@ -2563,7 +2563,7 @@ namespace RCSFTP
         /// <summary>
         /// 选择本地保存文件的目录
         /// </summary>
-        private void button1_Click(object sender, System.EventArgs e)
+        private void btnPathSetting_Click(object sender, System.EventArgs e)
         {
             string tmpString = this.textAutoSavePath.Text;
             tmpString= this.SelectDirectory(tmpString);
@@ -2694,10 +2694,10 @@ namespace RCSFTP
                 // serialises writers from the worker and UI threads.
                 string tmpPath=System.AppDomain.CurrentDomain.BaseDirectory+"\\Log.txt";
                 //这里有可能文本被占用，但是等待文本对于1024byte的日志信息应该不会很长时间，可以接受
-                System.IO.StreamWriter tmpFileStreeam = System.IO.File.AppendText(tmpPath);
-                tmpFileStreeam.WriteLine(tmpString);
-                tmpFileStreeam.Flush();
-                tmpFileStreeam.Close();
+                System.IO.StreamWriter tmpFileStream = System.IO.File.AppendText(tmpPath);
+                tmpFileStream.WriteLine(tmpString);
+                tmpFileStream.Flush();
+                tmpFileStream.Close();
             }
         }
         /// <summary>

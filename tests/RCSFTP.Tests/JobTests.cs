@@ -85,7 +85,7 @@ namespace RCSFTP.Tests
             string tmpSave = Temp.Folder();
             using (MainForm tmpMain = new MainForm())
             {
-                tmpMain.Start("button1_Click");
+                tmpMain.Start("btnPathSetting_Click");
                 Form tmpDialog = Wait.Dialog("DialogForm");
                 tmpMain.Ui(() =>
                 {
