@@ -2593,11 +2593,11 @@ namespace RCSFTP
         /// <summary>
         /// 设置界面状态
         /// </summary>
-        /// <param name="iInt"></param>
-        private void SetButtonEnabled(int iInt)
+        /// <param name="iState"></param>
+        private void SetButtonEnabled(int iState)
         {
             //最初的状态
-            if (iInt == 1)
+            if (iState == 1)
             {
                 this.btnBeginDownFile.Enabled = false;
                 this.btnEndDownFile.Enabled = false;
@@ -2609,7 +2609,7 @@ namespace RCSFTP
 
             }
             //现作好下载准备了
-            if (iInt == 2)
+            if (iState == 2)
             {
                 this.btnBeginDownFile.Enabled = true;
                 this.btnEndDownFile.Enabled = false;
@@ -2621,7 +2621,7 @@ namespace RCSFTP
                 this.lstDownFiles.Items.Clear();
             }
             //处于下载过程中
-            if (iInt == 3)
+            if (iState == 3)
             {
                 this.btnBeginDownFile.Enabled = false;
                 this.btnEndDownFile.Enabled = true;
@@ -2630,7 +2630,7 @@ namespace RCSFTP
                 this.btnRemotePath.Enabled = false;
             }
             //下载完成可以重新连接，并重新下载
-            if (iInt == 4)
+            if (iState == 4)
             {
                 this.btnBeginDownFile.Enabled = true;
                 this.btnEndDownFile.Enabled = false;
