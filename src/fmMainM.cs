@@ -1756,12 +1756,9 @@ namespace RCSFTP
             {
                 objFtp.Disconnect();
             }
-            if (autoConnectionThread != null)
-            {
-                // The connection is dropped before Join, so the worker is not left waiting on a
-                // transfer.
-                this.JoinDownThread();
-            }
+            // The connection is dropped before Join, so the worker is not left waiting on a
+            // transfer.
+            this.JoinDownThread();
             if (objFtp == null)
             {
                 this.Close();
@@ -1775,11 +1772,11 @@ namespace RCSFTP
             this.SetButtonEnabled(4);
         }
         /// <summary>
-        /// 等待下载线程结束；等待时处理界面消息，使下载线程对界面的调用能够完成
+        /// 等待下载线程（如果有）结束；等待时处理界面消息，使下载线程对界面的调用能够完成
         /// </summary>
         private void JoinDownThread()
         {
-            while (!autoConnectionThread.Join(100))
+            while (autoConnectionThread != null && !autoConnectionThread.Join(100))
             {
                 Application.DoEvents();
             }
@@ -1828,12 +1825,8 @@ namespace RCSFTP
             {
                 this.OnWriteLogToText(ex.Message + "   " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
-            if (autoConnectionThread != null)
-            {
-                // The connection is dropped before Join, so the window does not wait on a
-                // transfer.
-                this.JoinDownThread();
-            }
+            // The connection is dropped before Join, so the window does not wait on a transfer.
+            this.JoinDownThread();
             this.Close();
         }
         #endregion
@@ -2228,8 +2221,8 @@ namespace RCSFTP
                 }
                 // autoDownFiles always passes an empty local table, so this branch decides by
                 // checking the disk under the file's own name. A file is queued when it is absent
-                // or its length differs from the remote size. For example, remote 5000 bytes against local 4096 bytes is
-                // downloaded again.
+                // or its length differs from the remote size. For example, remote 5000 bytes
+                // against local 4096 bytes is downloaded again.
                 if (localHash == null || localHash.Count <= 0)
                 {
                     FilePath = tmpPath + objFtpFile.Filename;
